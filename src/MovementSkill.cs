@@ -42,7 +42,7 @@ public abstract class MovementSkill : MonoBehaviour
 
     public bool canBeActivated()
     {
-        return cooldown_left > 0;
+        return cooldown_left <= 0;
     }
 
     public virtual void startSkill(float dir)
