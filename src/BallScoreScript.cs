@@ -85,9 +85,6 @@ public class BallScoreScript : MonoBehaviour
                 delay_left = scoreDelayMin;
                 ++score;
             }
-            // This returns before setText, so the shown score only refreshes on the next touch
-            // that reaches the end of this method.
-            return;
         }
 
         control.setText(score.ToString());

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Each frame it sets Time.timeScale to the slowest value among the ToggleTimeSlow objects, and
-/// while the menu is paused it leaves the time scale alone.
+/// Each frame it sets Time.timeScale to the slowest value among the ToggleTimeSlow and
+/// DangerTimeSlow objects, and while the menu is paused it leaves the time scale alone.
 /// </summary>
 public class TimeManager : MonoBehaviour
 {
@@ -79,7 +79,7 @@ public class TimeManager : MonoBehaviour
         if (!menu.IsPaused())
         {
             // This resets to 1 every frame, which means time returns to normal speed once no
-            // toggler is slowing it.
+            // toggler or danger is slowing it.
             slowest_time = 1.0f;
 
             foreach (ToggleTimeSlow bElement in time_toggles)
@@ -87,6 +87,13 @@ public class TimeManager : MonoBehaviour
                 if (bElement.getTimeScale() < slowest_time)
                 {
                     slowest_time = bElement.getTimeScale();
+                }
+            }
+            foreach (DangerTimeSlow danger in bullet_times)
+            {
+                if (danger.current_slow_down < slowest_time)
+                {
+                    slowest_time = danger.current_slow_down;
                 }
             }
 
