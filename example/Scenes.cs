@@ -295,7 +295,7 @@ public static class Scenes
         right_controller.knife_target = sword.transform;
         GameObject forearm = Child("Forearm", right_arm, 0.3f * facing, 0, layer);
         forearm.AddComponent<Rigidbody2D>();
-        forearm.AddComponent<MimicMovement>().target = sword.transform;
+        forearm.AddComponent<MimicMovement>().target = right_arm.transform;
         Child("Shadow", body, 0, -1).AddComponent<ShadowController>().floor_height = -1;
 
         player.alias = alias;

@@ -348,13 +348,18 @@ namespace UnityEngine
             World.joysticks = names;
         }
 
-        /// <summary>A contact between two active objects: each one's behaviours, enabled or not, hear of the other's collider.</summary>
+        /// <summary>
+        /// A contact between two active objects, as in the physics step, which follows the Start of
+        /// what was enabled since the last frame: each one's behaviours, enabled or not, hear of the
+        /// other's collider.
+        /// </summary>
         public static void Contact(GameObject a, GameObject b, Vector2 point)
         {
             if (!a.activeInHierarchy || !b.activeInHierarchy)
             {
                 return;
             }
+            World.startAll();
             collide(a, b, point);
             collide(b, a, point);
         }
