@@ -74,6 +74,11 @@ public static class Program
             if (b.GetType().Name == parts[0])
             {
                 MethodInfo method = b.GetType().GetMethod(parts[1]);
+                if (method == null)
+                {
+                    Console.WriteLine("No method " + target);
+                    return;
+                }
                 method.Invoke(b, argument == null ? null : new object[] { argument });
                 return;
             }

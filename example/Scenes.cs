@@ -113,10 +113,10 @@ public static class Scenes
         scene.win_tracker_2.separation = -1;
         scene.win_tracker_2.expandLeft = true;
 
-        scene.P1HealthBar = Bar<HealthTracker>("P1HealthBar", canvas);
-        scene.P2HealthBar = Bar<HealthTracker>("P2HealthBar", canvas);
-        scene.P1ManaBar = Bar<ManaTracker>("P1ManaBar", canvas);
-        scene.P2ManaBar = Bar<ManaTracker>("P2ManaBar", canvas);
+        scene.P1HealthBar = Bar("P1HealthBar", canvas, true);
+        scene.P2HealthBar = Bar("P2HealthBar", canvas, true);
+        scene.P1ManaBar = Bar("P1ManaBar", canvas, false);
+        scene.P2ManaBar = Bar("P2ManaBar", canvas, false);
 
         GameObject bank_object = Child("SoundBank", game);
         SoundBankScript bank = bank_object.AddComponent<SoundBankScript>();
@@ -148,18 +148,17 @@ public static class Scenes
     }
 
     /* A HUD bar: its tracker fills its Image; hidden until a fight links it. */
-    static GameObject Bar<T>(string name, GameObject canvas) where T : MonoBehaviour
+    static GameObject Bar(string name, GameObject canvas, bool health)
     {
         GameObject bar = Child(name, canvas);
         Image content = bar.AddComponent<Image>();
-        T tracker = bar.AddComponent<T>();
-        if (tracker is HealthTracker)
+        if (health)
         {
-            (tracker as HealthTracker).content = content;
+            bar.AddComponent<HealthTracker>().content = content;
         }
         else
         {
-            (tracker as ManaTracker).content = content;
+            bar.AddComponent<ManaTracker>().content = content;
         }
         bar.SetActive(false);
         return bar;

@@ -261,7 +261,7 @@ namespace UnityEngine
                 bool engine_part = t.Assembly == typeof(World).Assembly;
                 foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if ((field.IsPublic || engine_part) && !field.IsNotSerialized && !field.IsInitOnly)
+                    if ((field.IsPublic || engine_part) && !field.IsDefined(typeof(NonSerializedAttribute)) && !field.IsInitOnly)
                     {
                         field.SetValue(to, remap(field.GetValue(from), map));
                     }
