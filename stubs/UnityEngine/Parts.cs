@@ -127,7 +127,7 @@ namespace UnityEngine
         }
     }
 
-    /* Holds its parameters; GetFloat and GetBool let the host read them. */
+    /* Holds its parameters; GetFloat lets the host read them. */
     public class Animator : Behaviour
     {
         [NonSerialized]
@@ -140,12 +140,6 @@ namespace UnityEngine
         {
             object value;
             return parameters.TryGetValue(name, out value) ? (float)value : 0.0f;
-        }
-
-        public bool GetBool(string name)
-        {
-            object value;
-            return parameters.TryGetValue(name, out value) && (bool)value;
         }
     }
 
