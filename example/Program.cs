@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -26,12 +28,12 @@ public static class Program
     public static void Run(string line)
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        float number;
+        float number, y;
         if (words.Length == 0)
         {
             return;
         }
-        if (words.Length == 1 && float.TryParse(words[0], NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+        if (words.Length == 1 && Number(words[0], out number))
         {
             for (int i = 0; i < Math.Round(number * 60) && !Engine.HasQuit; i++)
             {
@@ -51,17 +53,44 @@ public static class Program
             }
             Engine.Contact(a, b, (a.transform.position + b.transform.position) * 0.5f);
         }
+        else if (words.Length >= 4 && words[words.Length - 3] == "at" && Number(words[words.Length - 2], out number) && Number(words[words.Length - 1], out y))
+        {
+            Place(line.Substring(0, line.LastIndexOf(" at ")), number, y);
+        }
         else if (words[0].Contains("."))
         {
             Click(words[0], words.Length > 1 ? words[1] : null);
         }
-        else if (words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+        else if (words.Length == 2 && Number(words[1], out number))
         {
             Engine.HoldAxis(words[0], number);
         }
         else
         {
             Engine.Press(words[0]);
+        }
+    }
+
+    static bool Number(string word, out float value)
+    {
+        return float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+    }
+
+    /* Where the engine's physics brought an object to rest. */
+    static void Place(string path, float x, float y)
+    {
+        GameObject g = GameObject.Find(path);
+        if (g == null)
+        {
+            Console.WriteLine("No active object at " + path);
+            return;
+        }
+        g.transform.position = new Vector3(x, y, 0);
+        Rigidbody2D body = g.GetComponent<Rigidbody2D>();
+        if (body != null)
+        {
+            body.velocity = Vector2.zero;
+            body.angularVelocity = 0;
         }
     }
 
@@ -103,7 +132,46 @@ public static class Program
         }
         foreach (Rigidbody2D body in UnityEngine.Object.FindObjectsOfType<Rigidbody2D>())
         {
-            Console.WriteLine("  " + Engine.PathOf(body.gameObject) + ": at " + body.position + ", velocity " + body.velocity);
+            float angle = body.transform.rotation.eulerAngles.z;
+            Console.WriteLine("  " + Engine.PathOf(body.gameObject) + ": at " + body.position + ", velocity " + body.velocity
+                + (angle != 0 ? ", angle " + Format(angle) : ""));
         }
+        PrintParts<Animator>(a => a.Parameters.Count == 0 ? null : string.Join(", ", a.Parameters.Select(p => p.Key + " " + Format(p.Value))));
+        PrintParts<AudioSource>(a => a.isPlaying ? "playing at pitch " + Format(a.pitch) : null);
+        PrintParts<ParticleSystem>(p => p.emission.enabled ? "emitting, start size " + Format(p.startSize) : null);
+        PrintParts<TrailRenderer>(t => "trail time " + Format(t.time));
+    }
+
+    /* One line an object: the descriptions of its parts of that kind, those that have one. */
+    static void PrintParts<T>(Func<T, string> describe) where T : Component
+    {
+        List<GameObject> objects = new List<GameObject>();
+        Dictionary<GameObject, string> lines = new Dictionary<GameObject, string>();
+        foreach (T part in UnityEngine.Object.FindObjectsOfType<T>())
+        {
+            string description = describe(part);
+            if (description == null)
+            {
+                continue;
+            }
+            if (lines.ContainsKey(part.gameObject))
+            {
+                lines[part.gameObject] += "; " + description;
+            }
+            else
+            {
+                objects.Add(part.gameObject);
+                lines[part.gameObject] = description;
+            }
+        }
+        foreach (GameObject g in objects)
+        {
+            Console.WriteLine("  " + Engine.PathOf(g) + ": " + lines[g]);
+        }
+    }
+
+    static string Format(object value)
+    {
+        return value is float f ? f.ToString("0.00", CultureInfo.InvariantCulture) : value.ToString().ToLowerInvariant();
     }
 }

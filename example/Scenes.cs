@@ -19,7 +19,7 @@ public static class Scenes
         Engine.AddScene("HowToPlay", HowToPlay);
         Engine.AddScene("Arena", Arena);
         Engine.AddScene("ArenaFootball", ArenaFootball);
-        Engine.AddScene("Quit", () => new GameObject("Quit").AddComponent<quit>());
+        Engine.AddScene("Quit", Quit);
     }
 
     static GameObject Child(string name, GameObject parent, float x = 0, float y = 0, int layer = 0)
@@ -355,6 +355,12 @@ public static class Scenes
         slides.LerpFactor = 0.2f;
         slides.slides = new Image[] { Picture("Moving", slides.gameObject), Picture("Fighting", slides.gameObject), Picture("SlowTime", slides.gameObject) };
         slides.gameObject.AddComponent<EscapeScript>();
+        Camera();
+    }
+
+    public static void Quit()
+    {
+        new GameObject("Quit").AddComponent<quit>();
         Camera();
     }
 

@@ -127,11 +127,16 @@ namespace UnityEngine
         }
     }
 
-    /* Holds its parameters; GetFloat lets the host read them. */
+    /* Holds its parameters; GetFloat and Parameters let the host read them. */
     public class Animator : Behaviour
     {
         [NonSerialized]
         private Dictionary<string, object> parameters = new Dictionary<string, object>();
+
+        public IReadOnlyDictionary<string, object> Parameters
+        {
+            get { return parameters; }
+        }
 
         public void SetFloat(string name, float value) { parameters[name] = value; }
         public void SetBool(string name, bool value) { parameters[name] = value; }
