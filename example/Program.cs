@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -117,7 +116,7 @@ public static class Program
 
     public static void PrintScreen()
     {
-        Console.WriteLine("== " + SceneManager.GetActiveScene().name + ", time scale " + Time.timeScale.ToString("0.00", CultureInfo.InvariantCulture));
+        Console.WriteLine("== " + SceneManager.GetActiveScene().name + ", time scale " + Format(Time.timeScale));
         foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
         {
             if (text.text != "")
@@ -127,7 +126,7 @@ public static class Program
         }
         foreach (Image image in UnityEngine.Object.FindObjectsOfType<Image>())
         {
-            Console.WriteLine("  " + Engine.PathOf(image.gameObject) + ": fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture)
+            Console.WriteLine("  " + Engine.PathOf(image.gameObject) + ": fill " + Format(image.fillAmount)
                 + (image.sprite != null ? ", " + image.sprite.name : "") + " at x " + image.transform.position.x.ToString("0.0", CultureInfo.InvariantCulture));
         }
         foreach (Rigidbody2D body in UnityEngine.Object.FindObjectsOfType<Rigidbody2D>())
@@ -145,28 +144,10 @@ public static class Program
     /* One line an object: the descriptions of its parts of that kind, those that have one. */
     static void PrintParts<T>(Func<T, string> describe) where T : Component
     {
-        List<GameObject> objects = new List<GameObject>();
-        Dictionary<GameObject, string> lines = new Dictionary<GameObject, string>();
-        foreach (T part in UnityEngine.Object.FindObjectsOfType<T>())
+        foreach (IGrouping<GameObject, string> line in UnityEngine.Object.FindObjectsOfType<T>()
+            .Where(part => describe(part) != null).GroupBy(part => part.gameObject, describe))
         {
-            string description = describe(part);
-            if (description == null)
-            {
-                continue;
-            }
-            if (lines.ContainsKey(part.gameObject))
-            {
-                lines[part.gameObject] += "; " + description;
-            }
-            else
-            {
-                objects.Add(part.gameObject);
-                lines[part.gameObject] = description;
-            }
-        }
-        foreach (GameObject g in objects)
-        {
-            Console.WriteLine("  " + Engine.PathOf(g) + ": " + lines[g]);
+            Console.WriteLine("  " + Engine.PathOf(line.Key) + ": " + string.Join("; ", line));
         }
     }
 
