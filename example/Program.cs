@@ -60,9 +60,9 @@ public static class Program
         {
             Click(words[0], words.Length > 1 ? words[1] : null);
         }
-        else if (words.Length == 2 && Number(words[1], out number))
+        else if (words.Length >= 2 && Number(words[words.Length - 1], out number))
         {
-            Engine.HoldAxis(words[0], number);
+            Engine.HoldAxis(string.Join(" ", words.Take(words.Length - 1)), number);
         }
         else
         {
