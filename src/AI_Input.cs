@@ -74,12 +74,12 @@ public class AI_Input : MonoBehaviour
         }
 
         /* Interrupts from top priority activities that we need to fufill right now. */
-        if (blackboard.Get<bool>("top_swinging") && top_state == TopSwingState.Waiting)
+        if (blackboard.Get<bool>("top_swinging") && top_state == TopSwingState.Waiting && low_state == LowSwingState.Waiting)
         {
             cur_stage_cooldown = stage_cooldown;
             top_state = TopSwingState.Right;
         }
-        else if (blackboard.Get<bool>("low_swinging") && low_state == LowSwingState.Waiting)
+        else if (blackboard.Get<bool>("low_swinging") && low_state == LowSwingState.Waiting && top_state == TopSwingState.Waiting)
         {
             cur_stage_cooldown = stage_cooldown;
             low_state = LowSwingState.Right;

@@ -200,7 +200,7 @@ public class BaseEntity : MonoBehaviour, INamedEntity
         // Amount is per frame at 60 fps, scaled by deltaTime so the loss per second holds at any
         // frame rate: 0.5 gives 30 health per second.
         CurrentHealth -= amount * Time.deltaTime * 60;
-        if (CurrentHealth <= 0)
+        if (CurrentHealth <= 0 && this.enabled)
         {
             killMe();
         }

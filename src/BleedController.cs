@@ -80,7 +80,7 @@ public class BleedController : MonoBehaviour {
         }
 
         // If there is too many bleeders, remove the oldest
-        if(particle_systems.Count > max_bleeders) {
+        if(particle_systems.Count >= max_bleeders) {
             if(particle_systems[0] != null) {
                 particle_systems[0].Stop();
             }

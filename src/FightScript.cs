@@ -156,8 +156,7 @@ public class FightScript : MonoBehaviour {
         player_1_wins++;
         if (p1_tracker != null)
         {
-            // Player 1's token goes to the scene tracker, not the p1_tracker that was checked.
-            scene.win_tracker_1.addToken();
+            p1_tracker.addToken();
         }
         else
         {

@@ -28,7 +28,7 @@ public class HowToPlayController : MonoBehaviour
     {
         target_positions = new Vector2[slides.Length];
         // Needs at least one slide; an empty array throws here.
-        height = slides[0].rectTransform.position.y;
+        height = slides[0].rectTransform.localPosition.y;
         for (int i = 0; i < slides.Length; i++)
         {
             // Slide i starts ThumbnailDistance*i to the right, with slide 0 centred.

@@ -93,6 +93,11 @@ public class InputHandler : MonoBehaviour {
     public float right_stick_speed;
 
     /// <summary>
+    /// The time-slow axis of the last frame, so that holding it toggles only once
+    /// </summary>
+    private float time_slow_axis;
+
+    /// <summary>
     /// Referência ao SoundBankScript para reprodução de sons contextuais ao jogador
     /// </summary>
     private SoundBankScript bank;
@@ -204,16 +209,17 @@ public class InputHandler : MonoBehaviour {
                 vertical_left_axis = Input.GetAxis("VL_2");
 
                 // Kick and time slow also fire from the axis of the same name, so that pad's
-                // triggers or d-pad can be used.
+                // triggers or d-pad can be used; time slow toggles when its axis passes 0.5.
                 if (Input.GetButtonDown("P2Kick") || Input.GetAxis("P2Kick") < -0.5)
                 {
                     controller.kickPress();
                 }
 
-                if (Input.GetButtonDown("P2TimeSlow") || Input.GetAxis("P2TimeSlow") > 0.5)
+                if (Input.GetButtonDown("P2TimeSlow") || (Input.GetAxis("P2TimeSlow") > 0.5 && time_slow_axis <= 0.5))
                 {
                     controller.toggleSlow();
                 }
+                time_slow_axis = Input.GetAxis("P2TimeSlow");
 
                 if (Input.GetButtonDown("B_2"))
                 {

@@ -29,7 +29,7 @@ public class MapSelector : MonoBehaviour
     {
         target_positions = new Vector2[maps.Length];
         // Needs at least one map; an empty array throws here.
-        height = maps[0].rectTransform.position.y;
+        height = maps[0].rectTransform.localPosition.y;
         for (int i = 0; i < maps.Length; i++)
         {
             target_positions[i] = new Vector2(ThumbnailDistance * i, height);

@@ -49,7 +49,7 @@ public class SoundBankScript : MonoBehaviour
             source = p2_curses.getRandom();
         }
 
-        // A null from an empty fetcher gets added too, and then throws in setPitches.
+        // A null from an empty fetcher gets added too; setPitches drops it.
         playing_sounds.Add(source);
 
         return source;
@@ -154,7 +154,7 @@ public class SoundBankScript : MonoBehaviour
         // Walks backwards so RemoveAt does not skip the next entry.
         for (int i = playing_sounds.Count - 1; i >= 0; i--)
         {
-            if (playing_sounds[i].isPlaying)
+            if (playing_sounds[i] != null && playing_sounds[i].isPlaying)
             {
                 // Pitch tracks the time scale, e.g. 0.5 plays at half speed and an octave lower.
                 playing_sounds[i].pitch = Time.timeScale;

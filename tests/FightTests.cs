@@ -28,6 +28,10 @@ public class FightTests : GameTest
         Assert.True(p1.LeftArm.LeftArmAnimator.GetFloat("shield_state") > 0.9f);
         Assert.True(sword.velocity.x > 0);
         Assert.True(p1.time_slow.isSlowing());
+
+        Engine.HoldAxis("P2TimeSlow", 1);
+        Run(0.5f);
+        Assert.True(Fighter("Player2").time_slow.isSlowing());
     }
 
     [Theory]
@@ -188,6 +192,21 @@ public class FightTests : GameTest
         Run(0.6f);
         Assert.Equal("Menu", Scene);
         Assert.False(scene.P1HealthBar.activeSelf);
+    }
+
+    [Fact]
+    public void A_round_win_gives_its_token_to_the_tracker_the_battle_was_given()
+    {
+        Fight("changeToPvp");
+        SceneScript scene = Find<SceneScript>();
+        WinTracker tracker = Object.Instantiate(scene.win_tracker_1.gameObject).GetComponent<WinTracker>();
+        Run(Scenes.Frame);
+        Find<FightScript>().initializeBattle(3, tracker, scene.win_tracker_2);
+        Fighter("Player2").CurrentHealth = 0.1f;
+        Wound("Player1", "Player2");
+        Run(0.1f);
+        Assert.Equal(1, tracker.transform.childCount);
+        Assert.Equal(0, scene.win_tracker_1.transform.childCount);
     }
 
     [Fact]

@@ -46,6 +46,9 @@ public class StartTests : GameTest
         Find<MenuFlow>().changeToPvp();
         Run(1.1f);
         MapSelector selector = Find<MapSelector>();
+        selector.transform.position = new Vector3(0, 3, 0);
+        selector.initDistances();
+        Assert.Equal(3, selector.maps[1].rectTransform.position.y);
 
         Engine.HoldAxis("Horizontal", -1);
         Run(0.1f);
@@ -85,12 +88,16 @@ public class StartTests : GameTest
         Find<MenuFlow>().changeToScene("HowToPlay");
         Run(1.1f);
         Assert.Equal("HowToPlay", Scene);
+        HowToPlayController slides = Find<HowToPlayController>();
+        slides.transform.position = new Vector3(0, 3, 0);
+        slides.initDistances();
+        Assert.Equal(3, slides.slides[1].rectTransform.position.y);
         for (int i = 0; i < 2; i++)
         {
             Engine.Press("Submit");
             Run(0.1f);
         }
-        Assert.Equal(0, Find<HowToPlayController>().target_positions[2].x);
+        Assert.Equal(0, slides.target_positions[2].x);
         Engine.Press("Submit");
         Run(0.6f);
         Assert.Equal("Menu", Scene);

@@ -54,6 +54,23 @@ public class VoiceTests : GameTest
     }
 
     [Fact]
+    public void A_voice_with_no_lines_leaves_the_playing_ones_following_the_time_scale()
+    {
+        Fight("changeToPvp");
+        Find<RandomTaunter>().enabled = false;
+        SoundBankScript bank = Find<SoundBankScript>();
+        AudioSource curse = bank.getRandomCurse(1);
+        curse.Play();
+        bank.p2_curses = new GameObject("NoCurses").AddComponent<AudioFetcher>();
+        Run(Scenes.Frame);
+        Assert.Null(bank.getRandomCurse(2));
+
+        Engine.Press("P1TimeSlow");
+        Run(1);
+        Assert.InRange(curse.pitch, Time.timeScale - 0.01f, Time.timeScale + 0.01f);
+    }
+
+    [Fact]
     public void A_hit_sound_waits_for_its_own_cooldown()
     {
         Fight("changeToPvp");
