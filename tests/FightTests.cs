@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/* Jobs 5 to 8 and 10: pad and AI fighters, wounds and death, round and match end, pause. */
+/* Pad and AI fighters, wounds and death, round and match end, pause. */
 public class FightTests : GameTest
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/* Job 11: football. */
+/* Football. */
 public class FootballTests : GameTest
 {
     [Fact]

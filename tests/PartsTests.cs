@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/* Job 13: the fight's physics parts, on the fighters and scenes that the example builds. */
+/* The fight's physics parts, on the fighters and scenes that the example builds. */
 public class PartsTests : GameTest
 {
     class Standing : BodyState

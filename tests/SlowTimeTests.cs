@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/* Job 9: slow time, from the toggle and its budget and from a sword coming near. */
+/* Slow time, from the toggle and its budget and from a sword coming near. */
 public class SlowTimeTests : GameTest
 {
     [Fact]

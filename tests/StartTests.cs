@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-/* Jobs 1 to 4 and 14: the start and menu, map selection, how to play, the round start, quitting. */
+/* The start and menu, map selection, how to play, the round start, quitting. */
 public class StartTests : GameTest
 {
     [Theory]

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/* Job 12: voices. */
+/* Voices. */
 public class VoiceTests : GameTest
 {
     static bool Playing(AudioFetcher voices)
