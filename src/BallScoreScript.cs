@@ -79,7 +79,7 @@ public class BallScoreScript : MonoBehaviour
         {
             // The side is recorded even while the delay blocks scoring, so a quick bounce back
             // still needs a real crossing to score.
-            previous_side = checkSide(layer);
+            previous_side = newside;
             if (delay_left <= 0.0f)
             {
                 delay_left = scoreDelayMin;

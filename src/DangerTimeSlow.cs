@@ -22,12 +22,6 @@ public class DangerTimeSlow : MonoBehaviour
     /* The current amount of slow down on this player. */
     public float current_slow_down = 1.0f;
 
-    // Use this for initialization
-    void Start()
-    {
-        GetComponents<DangerTimeSlow>();
-    }
-
     // Update is called once per frame
     void Update()
     {

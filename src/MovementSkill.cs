@@ -60,10 +60,8 @@ public abstract class MovementSkill : MonoBehaviour
 
     protected virtual void applyImpulse()
     {
-        Vector2 speed = body.getCurrentSpeed();
         // Replaces the whole current speed with the impulse.
-        speed = this.initial_impulse;
-        body.setCurrentSpeed(speed);
+        body.setCurrentSpeed(this.initial_impulse);
     }
 
     public virtual void handleMoving(float horizontal_axis, float vertical_axis)

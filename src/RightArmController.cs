@@ -23,7 +23,7 @@ public class RightArmController : MonoBehaviour
         moveable.MoveRotation(0);
         
         Vector2 dir = new Vector2(h, v) * 1.8f;
-        Vector2 dif = (Vector2)(moveable.transform.position - hinge_body.position);
+        Vector2 dif = moveable.transform.position - hinge_body.position;
 
         // Stick range scaled by 1.8 so a full tilt reaches 1.8 units; under 0.2 after scaling
         // counts as resting.

@@ -32,8 +32,7 @@ public class TimeManager : MonoBehaviour
             time_toggles.Add(t_slow);
         }
 
-        SceneScript temp = FindObjectOfType<SceneScript>();
-        menu = temp.menu_controller;
+        menu = FindObjectOfType<SceneScript>().menu_controller;
         if (menu == null)
         {
             Debug.LogError("Cannot initialize TimeManager, no scene found.");

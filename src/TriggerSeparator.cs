@@ -54,8 +54,7 @@ public class TriggerSeparator : MonoBehaviour
         // loose hat makes no sound.
         Destroy(joint);
         //destroy sound
-        Component sound = null;
-        sound = GetComponent<HitSound>();
+        Component sound = GetComponent<HitSound>();
         if (sound != null)
         {
             Destroy(sound);

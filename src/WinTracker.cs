@@ -36,13 +36,12 @@ public class WinTracker : MonoBehaviour
     public void addToken()
     {
         //add token
-        GameObject new_token;
-        new_token = Instantiate(win_token);
+        GameObject new_token = Instantiate(win_token);
 
         //position token
         if (tokens.Count == 0)
         {
-            new_token.transform.position = this.transform.position + new Vector3(0.0f, 0.0f, 0.0f);
+            new_token.transform.position = this.transform.position;
         }
         else
         {
