@@ -52,7 +52,7 @@ public class RoundStartHandler : MonoBehaviour
         if (started)
         {
             //Update animation scale
-            if (duration_left > Duration / 2.0f)
+            if (duration_left > mid_point)
             {
                 // This goes from 0 when duration_left equals Duration up to 1 when it reaches
                 // mid_point.
