@@ -166,9 +166,9 @@ public class ArenaLoadScript : MonoBehaviour
         manager.registerTimeSlow(p2.GetComponentInChildren<DangerTimeSlow>());
 
         /* Register the player mana abilities. */
-        ToggleTimeSlow p1combo = p1.GetComponent<ToggleTimeSlow>();
-        ToggleTimeSlow p2combo = p2.GetComponent<ToggleTimeSlow>();
-        manager.registerTimeToggler(p1combo);
-        manager.registerTimeToggler(p2combo);
+        ToggleTimeSlow p1_slower = p1.GetComponent<ToggleTimeSlow>();
+        ToggleTimeSlow p2_slower = p2.GetComponent<ToggleTimeSlow>();
+        manager.registerTimeToggler(p1_slower);
+        manager.registerTimeToggler(p2_slower);
     }
 }

@@ -224,10 +224,10 @@ public class BaseEntity : MonoBehaviour, INamedEntity
             controller.stopAllBlood();
         }
         // The round is scored only when a FightScript is in the scene.
-        FightScript co = FindObjectOfType<FightScript>();
-        if (co != null)
+        FightScript fight = FindObjectOfType<FightScript>();
+        if (fight != null)
         {
-            co.playerDied(this);
+            fight.playerDied(this);
         }
         Destroy(transform.gameObject, 4.0f);
     }

@@ -6,7 +6,7 @@ using UnityEngine;
 public class HitSound : MonoBehaviour {
     public enum Type { Curse, Taunt, Grunt, Struggle, Hat }
 
-    private int own_layer;
+    private int own_side;
     public Type type;
     public int VoiceActor = 1;
     public float cooldown = 1.0f;
@@ -14,7 +14,7 @@ public class HitSound : MonoBehaviour {
     private float cur_cooldown;
 
     void Start() {
-        own_layer = checkSide(gameObject.layer);
+        own_side = checkSide(gameObject.layer);
         sound_bank = FindObjectOfType<SoundBankScript>();
     }
 

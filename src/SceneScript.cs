@@ -30,7 +30,7 @@ public class SceneScript : MonoBehaviour
     public MenuOverlayScript menu_controller;
 
     private string selected_game_mode;
-    private GameObject p1, p2, health_bar_1, health_bar_2, mana_bin_1, mana_bin_2;
+    private GameObject p1, p2, health_bar_1, health_bar_2, mana_bar_1, mana_bar_2;
     private Sprite bg;
 
     public FadeController fader;
@@ -50,12 +50,12 @@ public class SceneScript : MonoBehaviour
 
     public GameObject getP1ManaBar()
     {
-        return mana_bin_1;
+        return mana_bar_1;
     }
 
     public GameObject getP2ManaBar()
     {
-        return mana_bin_2;
+        return mana_bar_2;
     }
 
     public GameObject getP1()
@@ -109,8 +109,8 @@ public class SceneScript : MonoBehaviour
         p2 = Player2;
         health_bar_1 = P1HealthBar;
         health_bar_2 = P2HealthBar;
-        mana_bin_1 = P1ManaBar;
-        mana_bin_2 = P2ManaBar;
+        mana_bar_1 = P1ManaBar;
+        mana_bar_2 = P2ManaBar;
         // Every mode goes through MapSelector first; startFight later loads the scene named here.
         selected_game_mode = "Arena";
         fader.fadeOutTo("MapSelector", 1.0f);
@@ -124,8 +124,8 @@ public class SceneScript : MonoBehaviour
         p2 = Player2_AI;
         health_bar_1 = P1HealthBar;
         health_bar_2 = P2HealthBar;
-        mana_bin_1 = P1ManaBar;
-        mana_bin_2 = P2ManaBar;
+        mana_bar_1 = P1ManaBar;
+        mana_bar_2 = P2ManaBar;
         selected_game_mode = "Arena";
         fader.fadeOutTo("MapSelector", 1.0f);
     }
@@ -139,8 +139,8 @@ public class SceneScript : MonoBehaviour
         health_bar_1 = P1HealthBar;
         // The sandbag mode has no health or mana bars for the second player.
         health_bar_2 = null;
-        mana_bin_1 = P1ManaBar;
-        mana_bin_2 = null;
+        mana_bar_1 = P1ManaBar;
+        mana_bar_2 = null;
         selected_game_mode = "Arena";
         fader.fadeOutTo("MapSelector", 1.0f);
     }
@@ -154,8 +154,8 @@ public class SceneScript : MonoBehaviour
         // Football shows no health bars, only mana bars.
         health_bar_1 = null;
         health_bar_2 = null;
-        mana_bin_1 = P1ManaBar;
-        mana_bin_2 = P2ManaBar;
+        mana_bar_1 = P1ManaBar;
+        mana_bar_2 = P2ManaBar;
         selected_game_mode = "ArenaFootball";
         fader.fadeOutTo("MapSelector", 1.0f);
     }

@@ -81,11 +81,11 @@ public class TimeManager : MonoBehaviour
             // toggler or danger is slowing it.
             slowest_time = 1.0f;
 
-            foreach (ToggleTimeSlow bElement in time_toggles)
+            foreach (ToggleTimeSlow toggle in time_toggles)
             {
-                if (bElement.getTimeScale() < slowest_time)
+                if (toggle.getTimeScale() < slowest_time)
                 {
-                    slowest_time = bElement.getTimeScale();
+                    slowest_time = toggle.getTimeScale();
                 }
             }
             foreach (DangerTimeSlow danger in bullet_times)
