@@ -14,7 +14,7 @@ public class AI_Input : MonoBehaviour
     float stage_cooldown = 0.3f;
     BT_Behave blackboard;
 
-    /* x velocity to other player. */
+    /* x distance to the other player. */
     float enemy_dir;
 
     public PlayerLinkingInformation information;

@@ -72,7 +72,7 @@ public class BleedController : MonoBehaviour {
     }
 
     public void addBleeder(GameObject bleeder, float weight) {
-        // GameObject needs a component of "ParticleSuystem" to be added to the list.
+        // GameObject needs a component of "ParticleSystem" to be added to the list.
         ParticleSystem system = bleeder.GetComponent<ParticleSystem>();
         if(system == null) {
             Debug.Log("Cannot add a bleeder, {" + name + "} GameObject does not have a particle system.");

@@ -13,7 +13,7 @@ public class DangerTimeSlow : MonoBehaviour
     [Space(6)]
     public float starting_distance;
 
-    /* Distance away from the other player to start the start the danger time slow. */
+    /* Distance away from the other player to start the danger time slow. */
     public float ending_distance;
 
     /* The amount of relative time passing that the player should be stopped at. */

@@ -125,7 +125,7 @@ public class MapSelector : MonoBehaviour
         current_selection += 1;
         if (current_selection >= maps.Length)
         {
-            // Wraps from the last map to the first, and at line 506 from the first to the last.
+            // Wraps from the last map to the first, and previousMap from the first to the last.
             current_selection = 0;
         }
         setNewTargets();

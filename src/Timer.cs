@@ -2,11 +2,11 @@ using Assets.Scripts;
 using UnityEngine;
 
 //A class to contain id information for asynched timers
+/// <summary>
+/// A countdown that calls TimedBlock.timeIsUp with its id when it ends; it can repeat.
+/// </summary>
 public class Timer
 {
-    /// <summary>
-    /// A countdown that calls TimedBlock.timeIsUp with its id when it ends; it can repeat.
-    /// </summary>
     public float time { get; private set; }
     public bool loops { get; private set; }
 
